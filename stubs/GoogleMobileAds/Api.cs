@@ -15,10 +15,8 @@ namespace GoogleMobileAds.Api {
 
 	public class InterstitialAd {
 		public event EventHandler<EventArgs> OnAdClosed;
-		public string adUnitId;
 
 		public InterstitialAd(string adUnitId) {
-			this.adUnitId = adUnitId;
 		}
 
 		public void LoadAd(AdRequest request) {

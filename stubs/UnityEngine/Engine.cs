@@ -18,8 +18,8 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width { get; set; } = 600;
-		public static int height { get; set; } = 1024;
+		public static int width { get; } = 600;
+		public static int height { get; } = 1024;
 	}
 
 	public static class Debug {
