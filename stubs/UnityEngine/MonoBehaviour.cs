@@ -58,7 +58,7 @@ namespace UnityEngine {
 		// 待ち時間を過ぎたコルーチンを再開する（floatの誤差は許す）
 		public static void ResumeDue() {
 			foreach(Coroutine co in running.ToArray()) {
-				if(co.resumeAt <= Time.timeAsDouble + 0.000001 && running.Contains(co)) {
+				if(co.resumeAt <= Time.timeAsDouble + 0.000001) {
 					co.MoveNext();
 				}
 			}
