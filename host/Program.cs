@@ -61,7 +61,7 @@ public class Host {
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	// シーンの読み込み：古いオブジェクトとコルーチンを捨て、新しいシーンを組み立てる
+	// シーンの読み込み：古いオブジェクトのOnDestroyを呼んでコルーチンとともに捨て、新しいシーンを組み立てる
 	public void LoadScene(string name) {
 		Unload();
 		sceneName = name;
@@ -205,6 +205,7 @@ public class Host {
 	}
 
 	void Unload() {
+		Behaviours(false).ForEach(b => Call(b, "OnDestroy"));
 		objects.ForEach(UnityEngine.Object.Destroy);
 		objects.Clear();
 	}

@@ -104,6 +104,11 @@ public class InfoController : MonoBehaviour {
 		SaveData();
 		
 	}
+	
+	//シーンを離れる時に広告を破棄
+	void OnDestroy(){
+		interstitial.Destroy();
+	}
 
 	//広告処理
 	public void RequestInterstitial(){
