@@ -511,13 +511,13 @@ public class GameController : MonoBehaviour {
 				} else if(directionName == "1E") {
 					baseStr = "1E_VEN_OPEN";
 				} else if(directionName == "1W") {
-					if(GetItemStatus("CAMERA") == 0) {
+					if(GetItemStatus("CAMERA") == ORIGIN) {
 						baseStr = "1W_VEN_CAMERA";
 					} else {
 						baseStr = "1W_VEN";
 					}
 				} else if(directionName == "1S") {
-					if(GetItemStatus("REDKEY") == 0) {
+					if(GetItemStatus("REDKEY") == ORIGIN) {
 						baseStr = "1S_DIM_KEY";
 					} else {
 						baseStr = "1S_DIM";
@@ -718,7 +718,7 @@ public class GameController : MonoBehaviour {
 						if(GetItemStatus("BIRDS") == DISPOSED) {
 							baseStr = "JW_BIRDS";
 						} else if(lightGimmick) {
-							if(GetItemStatus("MATCH") == 0) {
+							if(GetItemStatus("MATCH") == ORIGIN) {
 								baseStr = "JW_OPEN_MATCH";
 							} else {
 								baseStr = "JW_OPEN";
@@ -807,7 +807,7 @@ public class GameController : MonoBehaviour {
 			baseStr = sceneName;
 			if(sceneName == "BIGCAGE") {
 				if(!cageLock) {
-					if(GetItemStatus("BIRDS") == 0) {
+					if(GetItemStatus("BIRDS") == ORIGIN) {
 						baseStr = "BIGCAGE_OPEN_BIRD";
 					} else {
 						baseStr = "BIGCAGE_OPEN";
@@ -818,7 +818,7 @@ public class GameController : MonoBehaviour {
 				if(smokeGimmick) {
 					if(cageLock) {
 						baseStr = "MEETING20";
-					} else if(GetItemStatus("BIRDS") == 0) {
+					} else if(GetItemStatus("BIRDS") == ORIGIN) {
 						baseStr = "MEETING_OPEN_BIRD";
 					} else {
 						baseStr = "MEETING_OPEN";
@@ -836,7 +836,7 @@ public class GameController : MonoBehaviour {
 			}
 			if(sceneName == "REELDOOR") {
 				if(sceneLook) {
-					if(GetItemStatus("LOG") == 0) {
+					if(GetItemStatus("LOG") == ORIGIN) {
 						baseStr = "REELDOOR_OPEN_LOG";
 					} else {
 						baseStr = "REELDOOR_OPEN";
@@ -844,7 +844,7 @@ public class GameController : MonoBehaviour {
 				}
 			}
 			if(sceneName == "SWITCH") {
-				if(GetItemStatus("MATCH") == 0) {
+				if(GetItemStatus("MATCH") == ORIGIN) {
 					baseStr = "SWITCH_MATCH";
 				}
 			}
@@ -852,7 +852,7 @@ public class GameController : MonoBehaviour {
 				baseStr = "STAIRS_SAM";
 			}
 			if(sceneName == "STAIRSUP") {
-				if(GetItemStatus("MAGICSTICK") == 0) {
+				if(GetItemStatus("MAGICSTICK") == ORIGIN) {
 					baseStr = "STAIRSUP_STICK";
 				}
 			}
@@ -894,7 +894,7 @@ public class GameController : MonoBehaviour {
 				baseStr = "PRISONDUSTBOX_SAM";
 			}
 			if(sceneName == "CABINET") {
-				if(GetItemStatus("CAMERA") == 0) {
+				if(GetItemStatus("CAMERA") == ORIGIN) {
 					baseStr = "CABINET_DIM_CAMERA";
 				} else {
 					baseStr = "CABINET_DIM";
@@ -907,7 +907,7 @@ public class GameController : MonoBehaviour {
 				baseStr = "FROMLAB_DIM";
 			}
 			if(sceneName == "WINDOW_STATUE") {
-				if(GetItemStatus("REDKEY") == 0) {
+				if(GetItemStatus("REDKEY") == ORIGIN) {
 					baseStr = "WINDOW_STATUE_KEY";
 				}
 			}
@@ -922,7 +922,7 @@ public class GameController : MonoBehaviour {
 					}
 				} else if(GetItemStatus("LOG") == DISPOSED) {
 					baseStr = "BONFIRE_LOG";
-				} else if(GetItemStatus("MAGICRING") == 0) {
+				} else if(GetItemStatus("MAGICRING") == ORIGIN) {
 					baseStr = "BONFIRE_RING";
 				}
 			}
@@ -1192,19 +1192,19 @@ public class GameController : MonoBehaviour {
 					}
 				} else if(directionName == "1S") {
 					if(CheckTouchPos(sofaPos)) {
-						if(GetItemStatus("REDKEY") == 0) {
+						if(GetItemStatus("REDKEY") == ORIGIN) {
 							sceneName = "WINDOW_STATUE";
 						}
 					}
 				} else if(directionName == "FN") {
 					if(CheckTouchPos(dustBoxPos)) {
-						if(GetItemStatus("TRASH") == 0) {
+						if(GetItemStatus("TRASH") == ORIGIN) {
 							sceneName = "PRISONDUSTBOX";
 						}
 					}
 				} else if(directionName == "FE") {
 					if(CheckTouchPos(dustBoxEPos)) {
-						if(GetItemStatus("TRASH") == 0) {
+						if(GetItemStatus("TRASH") == ORIGIN) {
 							sceneName = "PRISONDUSTBOX";
 						}
 					}
@@ -1290,7 +1290,7 @@ public class GameController : MonoBehaviour {
 				} else if(directionName == "AN") {
 					if(CheckTouchPos(reelMachinePos)) {
 						if(reelGimmick) {
-							if(GetItemStatus("LOG") == 0) {
+							if(GetItemStatus("LOG") == ORIGIN) {
 								sceneName = "REELDOOR";
 							}
 						} else {
@@ -1352,7 +1352,7 @@ public class GameController : MonoBehaviour {
 							sceneName = "ROCKETTOP";
 						}
 					} else if(CheckTouchPos(meetingPos)) {
-						if(GetItemStatus("BIRDS") == 0) {
+						if(GetItemStatus("BIRDS") == ORIGIN) {
 							sceneName = "MEETING";
 						}
 					}
@@ -1586,7 +1586,7 @@ public class GameController : MonoBehaviour {
 							SetScene();
 							return;
 						} else {
-							if(GetItemStatus("MATCH") == 0) {
+							if(GetItemStatus("MATCH") == ORIGIN) {
 								sceneName = "SWITCH";
 							}
 						}
@@ -1762,7 +1762,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(sceneName == "STAIRSUP") {
 					if(CheckTouchPos(stickPos)) {
-						if(GetItemStatus("MAGICSTICK") == 0) {
+						if(GetItemStatus("MAGICSTICK") == ORIGIN) {
 							GotItemProcedure("MAGICSTICK", true);
 							return;
 						}
@@ -1770,7 +1770,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(sceneName == "STAIRS") {
 					if(CheckTouchPos(stairsUpPos)) {
-						if(GetItemStatus("MAGICSTICK") == 0) {
+						if(GetItemStatus("MAGICSTICK") == ORIGIN) {
 							StockScene();
 							sceneName = "STAIRSUP";
 						}
@@ -1805,7 +1805,7 @@ public class GameController : MonoBehaviour {
 							return;
 						}
 					} else if(CheckTouchPos(allPos)) {
-						if(GetItemStatus("BIRDS") == 0) {
+						if(GetItemStatus("BIRDS") == ORIGIN) {
 							GotItemProcedure("BIRDS", true);
 							return;
 						}
@@ -1861,7 +1861,7 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				if(sceneName == "MEETING") {
-					if(GetItemStatus("BIRDS") == 0) {
+					if(GetItemStatus("BIRDS") == ORIGIN) {
 						if(sceneLook) {
 							if(CheckTouchPos(allPos)) {
 								sceneLook = false;
@@ -1878,7 +1878,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(sceneName == "SWITCH") {
 					if(CheckTouchPos(matchPos)) {
-						if(GetItemStatus("MATCH") == 0) {
+						if(GetItemStatus("MATCH") == ORIGIN) {
 							GotItemProcedure("MATCH", true);
 							return;
 						}
@@ -1955,7 +1955,7 @@ public class GameController : MonoBehaviour {
 				if(sceneName == "REELDOOR") {
 					if(sceneLook) {
 						if(CheckTouchPos(getLogPos)) {
-							if(GetItemStatus("LOG") == 0) {
+							if(GetItemStatus("LOG") == ORIGIN) {
 								GotItemProcedure("LOG", true);
 							} else {
 								shelfOpenSound.Play();
@@ -2073,7 +2073,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(sceneName == "PRISONDUSTBOX") {
 					if(CheckTouchPos(allPos)) {
-						if(GetItemStatus("TRASH") == 0) {
+						if(GetItemStatus("TRASH") == ORIGIN) {
 							GotItemProcedure("TRASH", true);
 							return;
 						}
@@ -2130,7 +2130,7 @@ public class GameController : MonoBehaviour {
 					}
 				}
 				if(sceneName == "CABINET") {
-					if(CheckTouchPos(cameraPos) && GetItemStatus("CAMERA") == 0) {
+					if(CheckTouchPos(cameraPos) && GetItemStatus("CAMERA") == ORIGIN) {
 						GotItemProcedure("CAMERA", true);
 						return;
 					} else if(CheckTouchPos(radioPos)) {
@@ -2203,7 +2203,7 @@ public class GameController : MonoBehaviour {
 				}
 				if(sceneName == "BONFIRE") {
 					if(CheckTouchPos(allPos)) {
-						if(GetItemStatus("MAGICRING") == 0) {
+						if(GetItemStatus("MAGICRING") == ORIGIN) {
 							GotItemProcedure("MAGICRING", true);
 							return;
 						} else if(hotItemName == "TRASH") {
@@ -2741,7 +2741,7 @@ public class GameController : MonoBehaviour {
 				return item[i].itemStatus;
 			}
 		}
-		return 0;
+		return ORIGIN;
 	}
 
 	void ChangeDirectionButton() {
@@ -3083,9 +3083,9 @@ public class GameController : MonoBehaviour {
 		}
 		if(!ladderGimmick) {
 			tipsNum = 90;
-		} else if(GetItemStatus("REDKEY") == 0) {
+		} else if(GetItemStatus("REDKEY") == ORIGIN) {
 			tipsNum = 91;
-		} else if(GetItemStatus("TRASH") == 0) {
+		} else if(GetItemStatus("TRASH") == ORIGIN) {
 			tipsNum = 92;
 		} else if(!reelGimmick) {
 			tipsNum = 93;
