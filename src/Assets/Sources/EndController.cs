@@ -259,6 +259,6 @@ public class EndController : MonoBehaviour {
 
   	//サイズ調整以外でいじるところ(オブジェクトやUIのタッチ座標)
   	private void SetPos(){
-  		allPos = new TouchPoint(0, 0, refWidth, 1024-104);	//画面いっぱいンに動かされてるから、最大値も小さくする
+  		allPos = new TouchPoint(0, 0, refWidth, refHeight-104);	//画面いっぱいンに動かされてるから、最大値も小さくする
   	}
 }
